@@ -116,6 +116,7 @@ public class ShootingC : MonoBehaviour {
 	/// </summary>
 	public void fireSpark(int val){
 		if (val == 1) {
+			GameObject.Find(GameConstants.SelectedWeaponName).GetComponent<FPS>().playerisfiring = true;
 			canvas[5].gameObject.SetActive (true);
 
 			Debug.Log ("firing: " + canvas[5]);

@@ -60,7 +60,6 @@ public class iTween : MonoBehaviour
 		if (done < 1f) return;
 		if (args.ContainsKey("oncomplete")) gameObject.SendMessage((string)args["oncomplete"]);
 		Destroy(this);
-		enabled = false;
 	}
 
 	static float Ease(EaseType type, float t)

@@ -80,7 +80,6 @@ namespace UnityEngine
 		internal static double now;
 
 		public static float deltaTime;
-		public static float time { get { return (float)now; } }
 	}
 
 	public static class Debug

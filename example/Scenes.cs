@@ -199,18 +199,20 @@ public static class Scenes
 		Text("headshotLabel", At(0f, -50f, 0f), Make("HeadshotText2", At(0f, -50f, 0f)), "HEADSHOT").SetActive(false);
 		Make("Person", At(-12f, 1f, 20f), null, "Person").AddComponent<BoxCollider>().size = At(1f, 2f, 1f);
 
-		GameObject entrance = Make("EnteranceTigger", At(0f, 1f, 5f));
-		BoxCollider entranceBox = entrance.AddComponent<BoxCollider>();
-		entranceBox.isTrigger = true;
-		entranceBox.size = At(6f, 2f, 1f);
-		entrance.AddComponent<EnteranceTigger>().enemyArea = enemyArea;
-		GameObject exit = Make("ExitTrigger", At(0f, 1f, 30f));
-		BoxCollider exitBox = exit.AddComponent<BoxCollider>();
-		exitBox.isTrigger = true;
-		exitBox.size = At(6f, 2f, 1f);
-		ExitTrigger exitTrigger = exit.AddComponent<ExitTrigger>();
+		Trigger("EnteranceTigger", 5f).AddComponent<EnteranceTigger>().enemyArea = enemyArea;
+		ExitTrigger exitTrigger = Trigger("ExitTrigger", 30f).AddComponent<ExitTrigger>();
 		exitTrigger.enemyArea = enemyArea;
 		exitTrigger.mainCamera = camera;
+	}
+
+	/// <summary>A trigger box across the companion's path at z.</summary>
+	static GameObject Trigger(string name, float z)
+	{
+		GameObject trigger = Make(name, At(0f, 1f, z));
+		BoxCollider box = trigger.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = At(6f, 2f, 1f);
+		return trigger;
 	}
 
 	/// <summary>

@@ -81,7 +81,7 @@ public static class Program
 	{
 		GameObject target = Named(name);
 		if (target == null) return false;
-		foreach (Camera camera in Host.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled))
+		foreach (Camera camera in Camera.allCameras)
 		{
 			Vector3 point = camera.WorldToScreenPoint(target.transform.position);
 			if (point.z > 0f && point.x >= 0f && point.x <= Screen.width && point.y >= 0f && point.y <= Screen.height)

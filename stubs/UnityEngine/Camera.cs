@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's Camera: a perspective view on a fixed 800 x 600 Screen, with no
 // rendering; it turns screen points into rays and back.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -16,9 +15,10 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 
 		/// <summary>The first active, enabled camera tagged MainCamera.</summary>
-		public static Camera main { get { return All().FirstOrDefault(c => c.tag == "MainCamera"); } }
+		public static Camera main { get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera"); } }
 
-		internal static IEnumerable<Camera> All() { return Physics.Active<Camera>().Where(c => c.enabled); }
+		/// <summary>The enabled cameras of the active objects.</summary>
+		public static Camera[] allCameras { get { return Physics.Active<Camera>().Where(c => c.enabled).ToArray(); } }
 
 		float Slope { get { return MathF.Tan(fieldOfView * MathF.PI / 360f) / (Screen.height / 2f); } }
 

@@ -76,7 +76,7 @@ namespace UnityEngine
 			{
 				GameObject owner = routine.owner.gameObject;
 				if (routine.done || owner.destroyed || !owner.activeInHierarchy) routines.Remove(routine);
-				else if (Time.now + 1e-4 >= routine.due) routine.Step();
+				else if (Time.Reached(routine.due)) routine.Step();
 			}
 		}
 

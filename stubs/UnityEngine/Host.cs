@@ -56,7 +56,7 @@ namespace UnityEngine
 			MouseMove = Vector3.zero;
 			Keys.Clear();
 			if (Input.GetMouseButtonDown(0)) Physics.MouseDown();
-			MonoBehaviour[] scripts = Physics.Active<MonoBehaviour>().ToArray();
+			MonoBehaviour[] scripts = Physics.Active<MonoBehaviour>();
 			foreach (MonoBehaviour script in scripts.Where(s => s.enabled && !s.started))
 			{
 				script.started = true;

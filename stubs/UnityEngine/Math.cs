@@ -79,6 +79,9 @@ namespace UnityEngine
 	{
 		internal static double now;
 
+		/// <summary>Whether game time has reached the moment, allowing for the frames' rounding.</summary>
+		internal static bool Reached(double due) { return now + 1e-4 >= due; }
+
 		public static float deltaTime;
 	}
 

@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		internal static void DestroyDue()
 		{
-			foreach (var entry in doomed.Where(d => d.due <= Time.now + 1e-4).ToArray())
+			foreach (var entry in doomed.Where(d => Time.Reached(d.due)).ToArray())
 			{
 				doomed.Remove(entry);
 				if (entry.target is GameObject gameObject) gameObject.Remove();

@@ -103,7 +103,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static IEnumerable<T> Active<T>() { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray(); }
+		internal static T[] Active<T>() { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray(); }
 
 		static IEnumerable<Collider> Colliders() { return Active<Collider>(); }
 
@@ -112,7 +112,7 @@ namespace UnityEngine
 		internal static void MouseDown()
 		{
 			RaycastHit nearest = new RaycastHit();
-			foreach (Camera camera in Camera.All())
+			foreach (Camera camera in Camera.allCameras)
 			{
 				RaycastHit hit;
 				if (Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit) && (nearest.collider == null || hit.distance < nearest.distance)) nearest = hit;

@@ -70,9 +70,8 @@ public class EnemyTests : GameTest
 		Run("wait", "0.1");
 		Assert.All(Script<Animation>("StandModel").Cast<AnimationState>(), s => Assert.Equal(1f, s.speed));
 
-		GameConstants.levelNo = 9;
 		GameConstants.isGamePaused = true;
-		Load("Level9");
+		LoadLevel(9);
 		Run("wait", "0.1");
 		Assert.All(Script<Animation>("StandModel").Cast<AnimationState>(), s => Assert.Equal(1f, s.speed));
 	}

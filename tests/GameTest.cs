@@ -46,6 +46,13 @@ public abstract class GameTest
 		Host.Frame();
 	}
 
+	/// <summary>Sets the game's level number and loads its level scene.</summary>
+	protected static void LoadLevel(int level)
+	{
+		GameConstants.levelNo = level;
+		Load("Level" + level);
+	}
+
 	protected static void Run(params string[] words) { Program.Run(words); }
 
 	protected static GameObject Obj(string name) { return Host.Objects.First(g => g.name == name); }

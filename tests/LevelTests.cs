@@ -150,9 +150,8 @@ public class LevelTests : GameTest
 	[Fact]
 	public void LaterFiringPointsMoveThePlayerAndRevealTheirEnemies()
 	{
-		GameConstants.levelNo = 4;
 		FPS.LevelScene = 2;
-		Load("Level4");
+		LoadLevel(4);
 		Run("send", "m14", "fireSpark", "1");
 		Run("send", "Police", "FiringPoint1Lvl1");
 		Vector3 player = Obj("Player").transform.position;
@@ -163,14 +162,12 @@ public class LevelTests : GameTest
 		Assert.False(Obj("HiddenEnemy2").activeSelf);
 		Assert.False(Script<FPS>("m14").playerisfiring);
 
-		GameConstants.levelNo = 6;
-		Load("Level6");
+		LoadLevel(6);
 		Run("send", "Police", "FiringPoint1Lvl1");
 		Assert.Equal(5f, Obj("Player").transform.position.y);
 		Assert.True(Obj("HiddenEnemy5").activeSelf);
 
-		GameConstants.levelNo = 8;
-		Load("Level8");
+		LoadLevel(8);
 		Run("send", "Police", "FiringPoint1Lvl1");
 		Assert.True(Obj("HiddenEnemy4").activeSelf);
 		Assert.True(Obj("RedCylinder2").activeSelf);
@@ -181,8 +178,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void LevelFiveStartsTheCartsAsTimedAndEnterStartsTheLevelTimer()
 	{
-		GameConstants.levelNo = 5;
-		Load("Level5");
+		LoadLevel(5);
 		Run("send", "Police", "FiringPoint1Lvl1");
 		Run("wait", "0.1");
 		Assert.NotEqual(10f, Obj("cart2").transform.position.z);
@@ -202,24 +198,21 @@ public class LevelTests : GameTest
 	[Fact]
 	public void AWrongTargetFailsTheMissionOrInLevelTwoRevealsTheNextEnemies()
 	{
-		GameConstants.levelNo = 2;
 		FPS.LevelScene = 2;
-		Load("Level2");
+		LoadLevel(2);
 		Run("send", "Police", "FiringPointPassFail", "1");
 		Assert.True(Obj("HiddenEnemy1").activeSelf);
 		Assert.True(Obj("HiddenEnemy2").activeSelf);
 		Run("wait", "0.1");
 		Assert.Equal("Level2", Host.Scene);
 
-		GameConstants.levelNo = 5;
-		Load("Level5");
+		LoadLevel(5);
 		Run("send", "Police", "FiringPointPassFail", "1");
 		Run("wait", "0.1");
 		Assert.Equal("GameOver", Host.Scene);
 		Assert.True(Obj("levelFailed").activeSelf);
 
-		GameConstants.levelNo = 1;
-		Load("Level1");
+		LoadLevel(1);
 		Run("send", "Police", "FiringPointPassFail", "3");
 		Run("wait", "0.1");
 		Assert.Equal("GameOver", Host.Scene);

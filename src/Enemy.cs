@@ -415,8 +415,8 @@ public class Enemy : MonoBehaviour
 								base.transform.LookAt (this.target_fps);
 								base.transform.GetChild(0).GetComponent<Animation>().Play("Firing");
 								this.animationName = "Firing";
-								// A Stand enemy restarts its timer every frame the player fires,
-								// since no firing flag guards it.
+								// Called every frame the player fires; a running timer keeps
+								// counting, so the wait still ends in a burst.
 								this.GetComponent<EnemyFiring>().enemyFireTime.StartTimer();
 							}
 						}

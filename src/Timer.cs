@@ -21,8 +21,10 @@ public class Timer : MonoBehaviour {
 	}
 
 	public void StartTimer () {
-		elapsed = 0f;
-		isStarted = true;
+		if (!isStarted) {
+			elapsed = 0f;
+			isStarted = true;
+		}
 	}
 
 	public void Stop () {

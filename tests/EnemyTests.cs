@@ -50,6 +50,7 @@ public class EnemyTests : GameTest
 		Run("wait", "4");
 		Assert.True(Playing("RunAndFireModel", "Firing"));
 		Assert.True(Enemy("RunAndFire").firing);
+		Assert.All(new[] { "Stand", "Jeep" }, name => Assert.True(Obj(name).transform.Find("FireAudio").GetComponent<AudioSource>().played.Count >= 5));
 	}
 
 	[Fact]
@@ -163,7 +164,8 @@ public class EnemyTests : GameTest
 		Assert.Equal(100, player.health);
 		Run("wait", "0.3");
 		Assert.Equal(5, Script<AudioSource>("FireAudio").played.Count);
-		Assert.InRange(player.health, 99, 100);
+		// StandAndFire, Stand and the jeep end their first bursts together, each rolling once for damage.
+		Assert.InRange(player.health, 97, 100);
 		player.health = 1;
 		for (int second = 0; second < 60 && Host.Scene == "Level1"; second++) Run("wait", "1");
 		Assert.Equal("GameOver", Host.Scene);

@@ -28,6 +28,7 @@ public class rayCasting : MonoBehaviour {
 				pointer.GetComponent<Image>().sprite = Resources.Load<Sprite>("Images/Gameplay/cybetor/crosshair_red");
 				enemyTag_r = true;
 			}else if (hit.collider.tag == "Person"){
+				enemyTag_r = false;
 				pointer.GetComponent<Image>().sprite = Resources.Load<Sprite>("Images/Gameplay/cybetor/crosshair_blue");
 			}else{
 				enemyTag_r = false;

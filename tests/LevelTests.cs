@@ -10,6 +10,7 @@ public class LevelTests : GameTest
 	public void TheFKeyAndCameraOneHideTheAimedEnemyOnly()
 	{
 		Load("Level1");
+		Run("aim", "StandModel");
 		Run("aim", "Person");
 		Run("key", "f");
 		Assert.True(Obj("Person").activeSelf);

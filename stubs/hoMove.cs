@@ -52,11 +52,8 @@ public class hoMove : MonoBehaviour
 			wait -= Time.deltaTime;
 			return;
 		}
-		if (walkAnim != null)
-		{
-			Animation animation = GetComponentsInChildren<Animation>()[0];
-			if (!animation.IsPlaying(walkAnim.name)) animation.Play(walkAnim.name);
-		}
+		Animation[] animations = GetComponentsInChildren<Animation>();
+		if (walkAnim != null && animations.Length > 0 && !animations[0].IsPlaying(walkAnim.name)) animations[0].Play(walkAnim.name);
 		Vector3 toNext = waypoints[next] - transform.position;
 		float step = speed * Time.deltaTime;
 		if (toNext.Length() > step)

@@ -54,7 +54,7 @@ namespace UnityEngine
 			Call("Awake");
 		}
 
-		/// <summary>Calls a method of this script by name, converting a number to the parameter's type.</summary>
+		/// <summary>Calls a method of this script by name, converting a number to the parameter's type; a failing call is reported.</summary>
 		internal bool Call(string methodName, object value = null)
 		{
 			MethodInfo method;
@@ -62,11 +62,12 @@ namespace UnityEngine
 				methods[(GetType(), methodName)] = method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null) return false;
 			ParameterInfo[] parameters = method.GetParameters();
-			object[] args = null;
-			if (parameters.Length == 1)
-				args = new[] { value is IConvertible && parameters[0].ParameterType.IsPrimitive ? Convert.ChangeType(value, parameters[0].ParameterType) : value };
-			try { method.Invoke(this, args); }
-			catch (TargetInvocationException e) { Host.Report(e.InnerException); }
+			try
+			{
+				object[] args = parameters.Length == 1 ? new[] { value is IConvertible && parameters[0].ParameterType.IsPrimitive ? Convert.ChangeType(value, parameters[0].ParameterType) : value } : null;
+				method.Invoke(this, args);
+			}
+			catch (Exception e) { Host.Report(e is TargetInvocationException ? e.InnerException : e); }
 			return true;
 		}
 

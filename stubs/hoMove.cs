@@ -52,8 +52,11 @@ public class hoMove : MonoBehaviour
 			wait -= Time.deltaTime;
 			return;
 		}
-		Animation[] animations = GetComponentsInChildren<Animation>();
-		if (walkAnim != null && animations.Length > 0 && !animations[0].IsPlaying(walkAnim.name)) animations[0].Play(walkAnim.name);
+		if (walkAnim != null)
+		{
+			Animation[] animations = GetComponentsInChildren<Animation>();
+			if (animations.Length > 0 && !animations[0].IsPlaying(walkAnim.name)) animations[0].Play(walkAnim.name);
+		}
 		Vector3 toNext = waypoints[next] - transform.position;
 		float step = speed * Time.deltaTime;
 		if (toNext.Length() > step)

@@ -68,7 +68,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			Vector3 unit = direction.Normalized();
-			foreach (Collider collider in Colliders())
+			foreach (Collider collider in Active<Collider>())
 			{
 				float distance = Enter(collider, origin, unit);
 				if (distance >= 0f && distance <= maxDistance && (hit.collider == null || distance < hit.distance))
@@ -105,8 +105,6 @@ namespace UnityEngine
 
 		internal static T[] Active<T>() { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray(); }
 
-		static IEnumerable<Collider> Colliders() { return Active<Collider>(); }
-
 		internal static void Reset() { touching.Clear(); }
 
 		internal static void MouseDown()
@@ -128,7 +126,7 @@ namespace UnityEngine
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 			}
 			var now = new HashSet<(Collider, Collider)>();
-			Collider[] colliders = Colliders().ToArray();
+			Collider[] colliders = Active<Collider>();
 			foreach (Collider trigger in colliders.Where(c => c.isTrigger))
 				foreach (Collider other in colliders.Where(c => c.gameObject != trigger.gameObject && Overlap(trigger, c)))
 				{

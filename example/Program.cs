@@ -107,6 +107,8 @@ public static class Program
 		var parts = new List<string> { indent + transform.name };
 		if (!transform.gameObject.activeSelf) parts.Add("[inactive]");
 		parts.Add("at " + transform.position);
+		Vector3 turned = transform.eulerAngles;
+		if (turned.x != 0f || turned.y != 0f || turned.z != 0f) parts.Add("turned " + turned);
 		if (transform.localScale.x != 1f || transform.localScale.y != 1f || transform.localScale.z != 1f) parts.Add("scale " + transform.localScale);
 		foreach (Component component in transform.gameObject.GetComponents<Component>().Where(c => !(c is Transform))) parts.Add(Describe(component));
 		Console.WriteLine(string.Join("  ", parts));

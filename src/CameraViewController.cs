@@ -17,9 +17,9 @@ public class CameraViewController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		FirstPerosnCamera.gameObject.transform.Rotate (new Vector3(Mathf.Clamp(FirstPerosnCamera.gameObject.transform.rotation.x, 1, 3), 
-		                                                           FirstPerosnCamera.gameObject.transform.rotation.y, 
-		                                                           Mathf.Clamp(FirstPerosnCamera.gameObject.transform.rotation.z, 1, 3)));
+		FirstPerosnCamera.gameObject.transform.eulerAngles = new Vector3(Mathf.Clamp(FirstPerosnCamera.gameObject.transform.eulerAngles.x, 1, 3), 
+		                                                           FirstPerosnCamera.gameObject.transform.eulerAngles.y, 
+		                                                           Mathf.Clamp(FirstPerosnCamera.gameObject.transform.eulerAngles.z, 1, 3));
 
 		// Mouse look runs only while the left button is held and dragging is allowed. Releasing
 		// the button always switches both off.

@@ -427,6 +427,7 @@ public class Enemy : MonoBehaviour
 				}
 				}
 				}
+			}
 				
 			// Undoes the pause freeze; levels 9 and 10 are never frozen, so they are skipped here
 			// too.
@@ -442,7 +443,6 @@ public class Enemy : MonoBehaviour
 							}
 						}
 					}
-			}
 
 				
 				this.PlaceCharacter();

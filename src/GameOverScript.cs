@@ -169,16 +169,14 @@ public class GameOverScript : MonoBehaviour
 			restartButton.SetActive(false);
 			restartButton2.SetActive(true);	
 			
-			// Training runs offer no retry or next, and the flag is cleared here so later missions
-			// pay and show normally; the analytics check below therefore always logs the regular
-			// level message after a training completion.
+			// Training runs offer no retry or next. The flag is cleared once the completion is
+			// logged, so later missions pay and show normally.
 			if(MissionSelectionScript.training)
 			{
 					Debug.Log ("enter");
 				nextButton.SetActive(false);
 				restartButton.SetActive(false);
 				restartButton2.SetActive(false);	
-				MissionSelectionScript.training = false;
 			}
 			
 			GameConstants.isMissionCompleted = false;
@@ -201,6 +199,7 @@ public class GameOverScript : MonoBehaviour
 			if(MissionSelectionScript.training)
 			{
 				AGameUtils.LogAnalyticEvent("Level Complete------this is training Level:");
+				MissionSelectionScript.training = false;
 			}
 			else
 			{

@@ -89,8 +89,8 @@ public class ShootingC : MonoBehaviour {
 			}
 		}
 
-		// A value of 0 toggles the scope. Zooming out snaps the field of view back to 60 without a
-		// tween.
+		// A value of 0 toggles the scope. Zooming out stops the zoom tween and snaps the field of
+		// view back to 60.
 		if (val == 0) {
 			if(!zoom){
 				transform.GetComponent<Animation> ().CrossFade ("Zoom_In", 0.1f);
@@ -104,6 +104,7 @@ public class ShootingC : MonoBehaviour {
 				canvas[0].gameObject.SetActive (true);
 				canvas[1].gameObject.SetActive (false);
 				transform.GetComponent<Animation> ().CrossFade ("Zoom_Out", 0.1f);
+				iTween.Stop(gameObject);
 				Camera.main.fieldOfView = 60;
 				Debug.Log ("Zooming out");
 				zoom = false;
@@ -152,7 +153,7 @@ public class ShootingC : MonoBehaviour {
 		}
 	}
 
-	public void UpdateFieldOfView(int view)
+	public void UpdateFieldOfView(float view)
 	{
 		Camera.main.fieldOfView =view; 
 	}

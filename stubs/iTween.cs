@@ -30,6 +30,16 @@ public class iTween : MonoBehaviour
 	/// <summary>Moves the target to the given x, y and z over time, eased.</summary>
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, false); }
 
+	/// <summary>Ends the target's tweens at once: they update no more.</summary>
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween tween in target.GetComponents<iTween>())
+		{
+			tween.enabled = false;
+			Destroy(tween);
+		}
+	}
+
 	static void Launch(GameObject target, Hashtable args, bool isValue)
 	{
 		iTween tween = target.AddComponent<iTween>();

@@ -63,6 +63,7 @@ public class EnemyTests : GameTest
 		Assert.True(Playing("StandAndFireModel", "Idle"));
 
 		GameConstants.isFireEnabled = true;
+		Enemy("Stand").currentAnimation_ = global::Enemy.CurrentAnimation.Hit;
 		GameConstants.isGamePaused = true;
 		Run("wait", "0.1");
 		Assert.True(Playing("StandAndFireModel", "Idle"));

@@ -119,6 +119,7 @@ public class LevelTests : GameTest
 		Assert.True(Playing("Police", "Idle"));
 		Assert.True(Obj("1stPersonCamera").activeSelf);
 		Assert.True(Obj("FirstPersonCanvas").activeSelf);
+		Assert.True(Obj("1stPersonCamera").transform.forward.z > 0.99f);
 	}
 
 	[Fact]

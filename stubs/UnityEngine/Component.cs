@@ -54,17 +54,16 @@ namespace UnityEngine
 			Call("Awake");
 		}
 
-		/// <summary>Calls a method of this script by name, converting a number to the parameter's type; a failing call is reported.</summary>
+		/// <summary>Calls a method of this script by name with the value as it is, so a value of another type fails; a failing call is reported.</summary>
 		internal bool Call(string methodName, object value = null)
 		{
 			MethodInfo method;
 			if (!methods.TryGetValue((GetType(), methodName), out method))
 				methods[(GetType(), methodName)] = method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null) return false;
-			ParameterInfo[] parameters = method.GetParameters();
 			try
 			{
-				object[] args = parameters.Length == 1 ? new[] { value is IConvertible && parameters[0].ParameterType.IsPrimitive ? Convert.ChangeType(value, parameters[0].ParameterType) : value } : null;
+				object[] args = method.GetParameters().Length == 1 ? new[] { value } : null;
 				method.Invoke(this, args);
 			}
 			catch (Exception e) { Host.Report(e is TargetInvocationException ? e.InnerException : e); }

@@ -43,6 +43,18 @@ namespace UnityEngine
 		/// <summary>Unity's order: z, then x, then y, as yaw-pitch-roll.</summary>
 		public static Quaternion Euler(float x, float y, float z) { return new Quaternion(Num.Quaternion.CreateFromYawPitchRoll(y * Degrees, x * Degrees, z * Degrees)); }
 
+		/// <summary>The Euler angles that Euler turns back into this rotation, each in 0 to 360 degrees.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float pitch = MathF.Asin(Math.Clamp(2f * (w * x - y * z), -1f, 1f));
+				float yaw = MathF.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+				float roll = MathF.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+				return new Vector3((pitch / Degrees + 360f) % 360f, (yaw / Degrees + 360f) % 360f, (roll / Degrees + 360f) % 360f);
+			}
+		}
+
 		public static Vector3 operator *(Quaternion q, Vector3 v) { return Vector3.From(Num.Vector3.Transform(v.N, q.N)); }
 		public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion(a.N * b.N); }
 

@@ -26,6 +26,12 @@ namespace UnityEngine
 			set { localRotation = parent == null ? value : parent.rotation.Inverse() * value; }
 		}
 
+		public Vector3 eulerAngles
+		{
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
+		}
+
 		/// <summary>Setting the parent keeps the world position and rotation, as in Unity.</summary>
 		public Transform parent
 		{

@@ -124,8 +124,8 @@ public class Enemy : MonoBehaviour
 		// Static, so the last enemy to run Start overwrites it for every instance.
 		deer = base.transform.GetChild(0);
 		this.prefab_timer = GameObject.FindGameObjectWithTag("Timer");
-		this.weapon = GameObject.Find(GameConstants.SelectedWeaponName + string.Empty);
-		this.player = GameObject.Find(GameConstants.SelectedWeaponName + string.Empty).GetComponent<FPS>();
+		this.weapon = GameObject.Find(GameConstants.SelectedWeaponName);
+		this.player = GameObject.Find(GameConstants.SelectedWeaponName).GetComponent<FPS>();
 		this.components = base.transform.GetComponentsInChildren<Rigidbody>();
 		this.colliders = base.transform.GetComponentsInChildren<SphereCollider>();
 		// All child bodies start kinematic so the animation, not physics, moves the ragdoll until

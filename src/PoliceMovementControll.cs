@@ -27,7 +27,7 @@ public class PoliceMovementControll : MonoBehaviour {
 		// player is looked up by the selected weapon's object name. This is the instance whose
 		// playerisfiring is cleared at each firing point. It need not be the same object as
 		// fpsPlayer.
-		player = GameObject.Find(GameConstants.SelectedWeaponName + "").GetComponent<FPS>();
+		player = GameObject.Find(GameConstants.SelectedWeaponName).GetComponent<FPS>();
 		
 	}	
 	

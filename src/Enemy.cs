@@ -130,7 +130,7 @@ public class Enemy : MonoBehaviour
 		this.colliders = base.transform.GetComponentsInChildren<SphereCollider>();
 		// All child bodies start kinematic so the animation, not physics, moves the ragdoll until
 		// something clears the flag.
-		for (int i = 0; i < (int)this.components.Length; i++)
+		for (int i = 0; i < this.components.Length; i++)
 		{
 			this.components[i].GetComponent<Rigidbody>().isKinematic = true;
 		}
@@ -168,8 +168,6 @@ public class Enemy : MonoBehaviour
 			PlayerPrefs.Save();
 			player.SetTotalKills(GameConstants.totalKills);
 
-			int length = this.components.Length;
-
 			// Run and jump enemies get their own death path: the mesh is mirrored on X by negating
 			// its scale and "run_death" is played; no destroy is scheduled here.
 			if (this.animationName == "Run Loop" || this.animationName == "Jump")
@@ -183,8 +181,7 @@ public class Enemy : MonoBehaviour
 				this.isBulletHit = true;
 			// The wounded texture is skipped on a headshot, which keeps its own look.
 			if(!GameConstants.wasHeadShot) {
-			GameObject tempMyChild = (GameObject)base.transform.GetChild(0).FindChild("RedDeer").gameObject;
-			tempMyChild.transform.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Images/deerwounded", typeof(Texture));
+			base.transform.GetChild(0).FindChild("RedDeer").GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Images/deerwounded", typeof(Texture));
 			}
 
 			}
@@ -434,10 +431,9 @@ public class Enemy : MonoBehaviour
 			if (this.wasPaused)
 					{
 						this.wasPaused = false;
-						Animation component = base.transform.GetChild(0).GetComponent<Animation>();
 						if (GameConstants.levelNo != 9 && GameConstants.levelNo != 10)
 						{
-							foreach (AnimationState animationState in component)
+							foreach (AnimationState animationState in base.transform.GetChild(0).GetComponent<Animation>())
 							{
 								animationState.speed = 1f;
 							}
@@ -450,33 +446,29 @@ public class Enemy : MonoBehaviour
 		}
 		else if (!GameConstants.isShowingObjective && GameConstants.isFireEnabled && GameConstants.isGamePaused)
 		{
-			Animation component2 = base.transform.GetChild(0).GetComponent<Animation>();
 			if (GameConstants.levelNo != 9 && GameConstants.levelNo != 10)
 			{
-				foreach (AnimationState animationState2 in component2)
+				foreach (AnimationState animationState in base.transform.GetChild(0).GetComponent<Animation>())
 				{
-					animationState2.speed = 0f;
+					animationState.speed = 0f;
 				}
 			}
 			this.wasPaused = true;
 		}
 		else if (GameConstants.isSlowMotionBullet)
 		{
-			Animation component3 = base.transform.GetChild(0).GetComponent<Animation>();
 			if (this.enemyType == Enemy.EnemyType.Helicopter && enemyType != EnemyType.Jeep)
 			{
 			}
 		}
 		else if (GameConstants.isGameOver)
 		{
-			Animation component4 = base.transform.GetChild(0).GetComponent<Animation>();
 			if (this.enemyType == Enemy.EnemyType.Helicopter && enemyType != EnemyType.Jeep)
 			{
 			}
 		}
 		else
 		{
-			Animation component5 = base.transform.GetChild(0).GetComponent<Animation>();
 			if (this.enemyType == Enemy.EnemyType.Helicopter && enemyType != EnemyType.Jeep)
 			{
 			}
@@ -485,9 +477,8 @@ public class Enemy : MonoBehaviour
 		// left free to fly.
 		if (this.isBulletHit)
 		{
-			GameObject gameObject = base.transform.GetChild(0).gameObject;
 			if(enemyType != EnemyType.Jeep)
-			gameObject.transform.position = new Vector3(this.deadEnemyPos.x, this.deadEnemyPos.y, this.deadEnemyPos.z);
+			base.transform.GetChild(0).position = this.deadEnemyPos;
 		}
 	}
 
@@ -545,7 +536,7 @@ public class Enemy : MonoBehaviour
 	{
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.prefab_timer, Vector3.zero, Quaternion.identity);
 		Timer timer = (Timer)gameObject.GetComponent("Timer");
-		timer.SetTimeDuration((float)delay_);
+		timer.SetTimeDuration(delay_);
 		return timer;
 	}
 

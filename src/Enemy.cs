@@ -534,8 +534,8 @@ public class Enemy : MonoBehaviour
 	/// </summary>
 	private Timer CreateTimer(int delay_)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.prefab_timer, Vector3.zero, Quaternion.identity);
-		Timer timer = (Timer)gameObject.GetComponent("Timer");
+		GameObject timerObject = (GameObject)UnityEngine.Object.Instantiate(this.prefab_timer, Vector3.zero, Quaternion.identity);
+		Timer timer = (Timer)timerObject.GetComponent("Timer");
 		timer.SetTimeDuration(delay_);
 		return timer;
 	}

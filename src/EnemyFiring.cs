@@ -102,8 +102,8 @@ public class EnemyFiring : MonoBehaviour
 
 	private Timer CreateTimer(float delay_)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.prefab_timer, Vector3.zero, Quaternion.identity);
-		Timer timer = (Timer)gameObject.GetComponent("Timer");
+		GameObject timerObject = (GameObject)UnityEngine.Object.Instantiate(this.prefab_timer, Vector3.zero, Quaternion.identity);
+		Timer timer = (Timer)timerObject.GetComponent("Timer");
 		timer.SetTimeDuration(delay_);
 		return timer;
 	}
